@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Accelermeter_Test : MonoBehaviour {
+	
+	public virtual void Start ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+		transform.rotation = Input.gyro.attitude;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DailyPayoutObject {
+	public SkinnedMeshRenderer renderer;
+	public GameObject dayText;
+	public GameObject payoutText;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class MachineLevelMaxBetSpinnCount : MachineLevel
+{
+	/// <summary>
+	/// One step of progress per spin made at max bet.
+	/// </summary>
+	public override void MaxBetReelsSpun()
+	{
+		currentProgress += 1;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class MachineLevelNoWin : MachineLevel
+{
+	/// <summary>
+	/// One step of progress per spin that does not win.
+	/// </summary>
+	public override void NonWin()
+	{
+		currentProgress += 1;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class MachineLevelSpentCurrency : MachineLevel
+{
+	/// <summary>
+	/// Progress grows by the amount spent.
+	/// </summary>
+	public override void CurrencySpent(int totalSpent)
+	{
+		currentProgress += totalSpent;
+	}
+}

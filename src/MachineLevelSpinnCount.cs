@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class MachineLevelSpinnCount : MachineLevel
+{
+	/// <summary>
+	/// One step of progress per spin.
+	/// </summary>
+	public override void ReelsSpun()
+	{
+		currentProgress += 1;
+	}
+}

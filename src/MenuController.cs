@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MenuController : MonoBehaviour {
+	public virtual void ButtonPress (int buttonTag)
+	{
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PayTablePage {
+	public GameObject parentObject;
+	public GameObject uiParentObject;
+}
