@@ -27,6 +27,11 @@ public class Button : MonoBehaviour {
 	{
 	}
 	
+	public virtual System.Collections.IEnumerator MoveButton (Vector3 startPosition, Vector3 endPosition)
+	{
+		yield break;
+	}
+	
 	public virtual void Update()
 	{
 		Button self = this;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SimpleJSON;
 using UnityScript.Lang;
 
 [System.Serializable]
@@ -49,6 +48,8 @@ public class MachineLevelDatabase : MonoBehaviour
 
 	private void _UpdateLevels()
 	{
+		MachineLevelSheetLoader.SetDatabase(this);
+		MachineLevelSheetLoader.LoadGoogleSheet();
 	}
 
 	public static MachineLevel GetLevel(int level)

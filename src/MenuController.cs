@@ -5,4 +5,8 @@ public class MenuController : MonoBehaviour {
 	public virtual void ButtonPress (int buttonTag)
 	{
 	}
+	
+	public virtual void ShowLineCount (int count)
+	{
+	}
 }

@@ -1,0 +1,8 @@
+/// <summary>
+/// The space in which CameraAspectFix moves its object.
+/// </summary>
+public enum MovementSpace
+{
+	World,
+	Local
+}
