@@ -53,8 +53,17 @@ public class ReelManager : MonoBehaviour
 		reels[4].centerSlot = playerInfo.reelStops.reelFive;
 	}
 
+	/// <summary>
+	/// Turns a comma list such as "9,5,1" into that reel's symbol order.
+	/// </summary>
 	public virtual void SetReelStrip(int reelNumber, string symbolString)
 	{
+		string[] symbols = symbolString.Split(',');
+		reels[reelNumber].reelSymbolOrder = new int[symbols.Length];
+		for(var i = 0; i < symbols.Length; i++)
+		{
+			reels[reelNumber].reelSymbolOrder[i] = int.Parse(symbols[i]);
+		}
 	}
 
 	/// <summary>

@@ -26,7 +26,8 @@ public class SymbolPool : MonoBehaviour {
 	
 	public virtual SymbolAnimator OffsetForSymbol(int symbolNumber)
 	{
-		return null;
+		// The prefab's position is the symbol's offset on the reel.
+		return reelManager.symbols[symbolNumber];
 	}
 	
 	/// <summary>
