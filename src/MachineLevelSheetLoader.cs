@@ -22,20 +22,53 @@ public class MachineLevelSheetLoader : MonoBehaviour
 	}
 
 
+	/// <summary>
+	/// Where the level sheet is read from; by default the copy shipped in StreamingAssets.
+	/// </summary>
+	public string sheetUrl;
+	public MachineLevelDatabase database;
+
+	public virtual void Awake()
+	{
+		if(string.IsNullOrEmpty(sheetUrl))
+			sheetUrl = "file://" + Application.streamingAssetsPath + "/Levels.csv";
+	}
+
 	public static void LoadGoogleSheet()
 	{
+		Get().StartCoroutine(Get().__LoadGoogleSheet__());
 	}
 
 	public static void SetDatabase(MachineLevelDatabase database)
 	{
+		Get().database = database;
 	}
 
 	private System.Collections.IEnumerator __LoadGoogleSheet__ () 
 	{
-		yield break;
+		WWW sheet = new WWW(sheetUrl);
+		yield return sheet;
+		// A failed download leaves the levels as they were.
+		if(!string.IsNullOrEmpty(sheet.error))
+		{
+			Debug.LogError("Level sheet not loaded from " + sheetUrl + ": " + sheet.error);
+			yield break;
+		}
+		ParseSheetData(sheet.text);
 	}
 
+	/// <summary>
+	/// One level a data row, in order; the header row and blank lines are skipped.
+	/// </summary>
 	private void ParseSheetData(string csvData)
 	{
+		List<MachineLevelInfo> levels = new List<MachineLevelInfo>();
+		string[] rows = csvData.Split('\n');
+		for(int i = 1; i < rows.Length; i++)
+		{
+			if(rows[i].Trim().Length > 0)
+				levels.Add(new MachineLevelInfo(rows[i].Trim().Split(',')));
+		}
+		database.levelsInfo = levels.ToArray();
 	}
 }

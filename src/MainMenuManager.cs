@@ -31,6 +31,9 @@ public class MainMenuManager : MonoBehaviour {
 		MusicBox.SetVolumes();
 		MusicBox.PlayMenuTrack();
 		
+		// The levels are loaded here, before the map or the machine asks for one.
+		MachineLevelDatabase.UpdateLevels();
+		
 		versionNumber = Application.version;
 		
 		// SendMessage needs a receiver with that method name on analyticsManager, or Unity logs an
