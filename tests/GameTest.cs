@@ -51,6 +51,19 @@ public abstract class GameTest
 		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
+	// Gives the player's level these reel strips, then opens the machine on it.
+	protected static MachineController OpenWithStrips(params string[] strips)
+	{
+		Reels reels = MachineLevelDatabase.GetLevel(Player.level).reels;
+		reels.reel1 = strips[0];
+		reels.reel2 = strips[1];
+		reels.reel3 = strips[2];
+		reels.reel4 = strips[3];
+		reels.reel5 = strips[4];
+		Open("CPS2_Machine");
+		return Find<MachineController>("MachineController");
+	}
+
 	protected static void Run(params string[] commands)
 	{
 		foreach(string command in commands)

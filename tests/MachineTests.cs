@@ -4,19 +4,6 @@ using Xunit;
 
 public class MachineTests : GameTest
 {
-	// Gives the player's level these reel strips, then opens the machine on it.
-	static MachineController OpenWithStrips(params string[] strips)
-	{
-		Reels reels = MachineLevelDatabase.GetLevel(Player.level).reels;
-		reels.reel1 = strips[0];
-		reels.reel2 = strips[1];
-		reels.reel3 = strips[2];
-		reels.reel4 = strips[3];
-		reels.reel5 = strips[4];
-		Open("CPS2_Machine");
-		return Find<MachineController>("MachineController");
-	}
-
 	static void Spin()
 	{
 		Run("click Button_Spin", "wait 4");
@@ -160,5 +147,26 @@ public class MachineTests : GameTest
 		Assert.Equal(5000 - 18, PlayerPrefs.GetInt("bank"));
 		Run("click Button_Auto", "wait 10");
 		Assert.Equal(5000 - 18, PlayerPrefs.GetInt("bank"));
+	}
+
+	[Fact]
+	public void EachMissionKindCountsOnlyItsOwnEvent()
+	{
+		int[] expected = { 1, 30, 1, 1, 1, 20, 1, 1, 1, 0 };
+		for(int n = 1; n <= expected.Length; n++)
+		{
+			MachineLevel level = MachineLevelDatabase.GetLevel(n);
+			level.ReelsSpun();
+			level.MaxBetReelsSpun();
+			level.NonWin();
+			level.GoingToBonusGame();
+			level.CurrencyEarned(30);
+			level.CurrencySpent(20);
+			level.FoundSymbol(1);
+			level.FoundSymbol(2);
+			level.WinWith(4);
+			level.WinWith(5);
+			Assert.Equal(expected[n - 1], level.currentProgress);
+		}
 	}
 }
