@@ -48,6 +48,8 @@ public class MachineController : MonoBehaviour
 	private List<SymbolAnimator> playingSymbols = new List<SymbolAnimator>();
 	private bool spinning;
 	private bool levelComplete;
+	private bool bonusGame;
+	private bool autoSpinWaiting;
 
 	public MachineController()
 	{
@@ -172,7 +174,7 @@ public class MachineController : MonoBehaviour
 		List<WinLineInfo> winLines = new List<WinLineInfo>();
 		int totalWin = 0;
 		int longestRun = 0;
-		bool bonusGame = false;
+		bonusGame = false;
 
 		for(int l = 0; l < linePlayCount; l++)
 		{
@@ -251,8 +253,6 @@ public class MachineController : MonoBehaviour
 
 		if(bonusGame)
 			StartCoroutine(GoToBonusGame());
-		else if(autoPlay && !levelComplete)
-			StartCoroutine(AutoSpinn());
 	}
 
 	public virtual int Pay(int symbol, int count)
@@ -295,9 +295,20 @@ public class MachineController : MonoBehaviour
 		Application.LoadLevel("MiniGame");
 	}
 
+	/// <summary>
+	/// Autoplay spins on whenever the machine is idle.
+	/// </summary>
+	public virtual void Update()
+	{
+		if(autoPlay && !spinning && !levelComplete && !bonusGame && !autoSpinWaiting)
+			StartCoroutine(AutoSpinn());
+	}
+
 	public virtual IEnumerator AutoSpinn()
 	{
+		autoSpinWaiting = true;
 		yield return new WaitForSeconds(autoPlayDelay);
+		autoSpinWaiting = false;
 		if(autoPlay)
 			SpinnReels();
 	}

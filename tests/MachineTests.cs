@@ -141,9 +141,10 @@ public class MachineTests : GameTest
 	public void AutoplaySpinsOnUntilTurnedOff()
 	{
 		MachineController machine = OpenWithStrips("2", "3", "2", "3", "2");
-		Run("click Button_Auto");
-		Spin();
-		Run("wait 4.5");
+		// Turned on at an idle machine, autoplay spins on its own, again after each stop.
+		Run("click Button_Auto", "wait 1.5");
+		Assert.Equal(5000 - 9, PlayerPrefs.GetInt("bank"));
+		Run("wait 5");
 		Assert.Equal(5000 - 18, PlayerPrefs.GetInt("bank"));
 		Run("click Button_Auto", "wait 10");
 		Assert.Equal(5000 - 18, PlayerPrefs.GetInt("bank"));
