@@ -31,8 +31,10 @@ public class WinPopup : MonoBehaviour {
         winningsLine.text = string.Format("{0:n0} Coins!", winnings);
 
         yield return new WaitForSeconds(2);
-        // Detached before the scene change, since DontDestroyOnLoad keeps only root objects.
+        // Detached and kept again before the scene change, since DontDestroyOnLoad keeps only root
+        // objects.
         this.transform.parent = null;
+        DontDestroyOnLoad(this.gameObject);
         Application.LoadLevel("CPS2_Machine");
     }
 

@@ -29,7 +29,7 @@ public class Object
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Host.Clone(original, position, rotation);
     public static void Destroy(Object obj) => Destroy(obj, 0);
     public static void Destroy(Object obj, float t) { if (Alive(obj)) Host.destroys.Add((obj, Host.time + t)); }
-    public static void DontDestroyOnLoad(Object target) { var g = target as GameObject ?? (target as Component)?.gameObject; if (Alive(g)) g.kept = true; }
+    public static void DontDestroyOnLoad(Object target) { var g = target as GameObject ?? (target as Component)?.gameObject; if (!Alive(g)) return; if (g.transform.p is null) g.kept = true; else Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects"); }
     public static Object FindObjectOfType(Type type) =>
         Host.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 }
