@@ -200,7 +200,8 @@ public class Reel : MonoBehaviour
 		var returnObjects = new Component[symbolsOnReel.Length];
 		for(var i = 0; i < symbolsOnReel.Length; i++)
 		{
-			returnObjects[i] = symbolsOnReel[i].GetComponent(typeof(MeshFilter))as MeshFilter;
+			if(symbolsOnReel[i])
+				returnObjects[i] = symbolsOnReel[i].GetComponent(typeof(MeshFilter))as MeshFilter;
 		}
 		return returnObjects;
 	}

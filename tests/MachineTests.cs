@@ -25,6 +25,8 @@ public class MachineTests : GameTest
 		Assert.Equal(new[] { 6, 2, 8 }, first.Take(3));
 		Assert.Equal(10, first[47]);
 		Assert.Equal(51, machine.reelManager.reels[3].reelSymbolOrder.Length);
+		// Only a few of the 48 strip entries hold a placed symbol.
+		Assert.Equal(48, machine.reelManager.reels[0].GetSymbolMeshFilters().Length);
 		Assert.Empty(Debug.errors);
 	}
 
