@@ -5,6 +5,7 @@ public class Accelermeter_Test : MonoBehaviour {
 	
 	public virtual void Start ()
 	{
+		Input.gyro.enabled = true;
 	}
 	
 	public virtual void Update ()

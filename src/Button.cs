@@ -91,17 +91,16 @@ public class Button : MonoBehaviour {
 			ray = Camera.main.ScreenPointToRay(touchLocation);
 			if(Physics.Raycast(ray, out hit))
 			{
-				if(hit.transform.gameObject.name == gameObject.name)
+				if(pressStartedHere && hit.transform.gameObject.name == gameObject.name)
 				{
 					this.ButtonPressed();
 				}
 			}
 			
-			// Release clears pressStartedHere only while touched, so a drag that left the button
-			// keeps it set until the next press.
+			// Release clears pressStartedHere, so only a press that starts here fires on release.
+			pressStartedHere = false;
 			if(isTouched)
 		  	{	
-				pressStartedHere = false;
 				isTouched = false;
 				this.ButtonStateChange(false);
 		  	}
