@@ -37,7 +37,7 @@ public class CannonBallController : MonoBehaviour {
     private DataMessenger dataMessenger;
     private int ballsCounted = 0;
     private bool ballDropped = false;
-    private bool hitShowing = false;
+    private bool hintShowing = false;
 
     public GameObject analyticsManager;
 
@@ -87,7 +87,7 @@ public class CannonBallController : MonoBehaviour {
     {
         // Set first so Update can start HideHint even while this fade runs. Each fade lasts 0.5 s,
         // since deltaTime is divided by 0.5.
-        hitShowing = true;
+        hintShowing = true;
         float currentTime = 0;
         while (currentTime < 1)
         {
@@ -100,7 +100,7 @@ public class CannonBallController : MonoBehaviour {
     public IEnumerator HideHint()
     {
         // Cleared at once so Update starts this fade only one time.
-        hitShowing = false;
+        hintShowing = false;
         float currentTime = 0;
         while (currentTime < 1)
         {
@@ -266,7 +266,7 @@ public class CannonBallController : MonoBehaviour {
 	public void Update () {
 		
         // hide the hint text when first ball is dropped
-        if (ballDropped && hitShowing)
+        if (ballDropped && hintShowing)
             StartCoroutine(HideHint());
 
         // Drop ball

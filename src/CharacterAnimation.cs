@@ -18,7 +18,7 @@ public class CharacterAnimation : MonoBehaviour
 
 	public virtual void TriggerPositiveAnimation()
 	{
-		StartCoroutine(__TriggerPositiveAnimation(positiveIndex));
+		StartCoroutine(PlayPositiveAnimation(positiveIndex));
 		positiveIndex ++;
 
 		// Wraps back to the first entry so the index stays within the array; an empty array fails
@@ -27,18 +27,18 @@ public class CharacterAnimation : MonoBehaviour
 		positiveIndex = 0;
 	}
 
-	public virtual System.Collections.IEnumerator __TriggerPositiveAnimation(int randomRoll)
+	public virtual System.Collections.IEnumerator PlayPositiveAnimation(int index)
 	{	
-		animator.SetTrigger(positiveAnimations[randomRoll].trigger);
-		yield return new WaitForSeconds(positiveAnimations[randomRoll].delay);
-		audioSource.PlayOneShot(positiveAnimations[randomRoll].audio);
+		animator.SetTrigger(positiveAnimations[index].trigger);
+		yield return new WaitForSeconds(positiveAnimations[index].delay);
+		audioSource.PlayOneShot(positiveAnimations[index].audio);
 		
 	}
 
 
 	public virtual void TriggerNegativeAnimation()
 	{
-		StartCoroutine(__TriggerNegativeAnimation(negativeIndex));
+		StartCoroutine(PlayNegativeAnimation(negativeIndex));
 		negativeIndex ++;
 		
 		if (negativeIndex >= negativeAnimations.Length)
@@ -49,10 +49,10 @@ public class CharacterAnimation : MonoBehaviour
 	/// Takes the index when started, so later changes to negativeIndex do not affect a reaction
 	/// already waiting on its delay.
 	/// </summary>
-	public virtual System.Collections.IEnumerator __TriggerNegativeAnimation(int randomRoll)
+	public virtual System.Collections.IEnumerator PlayNegativeAnimation(int index)
 	{
-		animator.SetTrigger(negativeAnimations[randomRoll].trigger);
-		yield return new WaitForSeconds(negativeAnimations[randomRoll].delay);
-		audioSource.PlayOneShot(negativeAnimations[randomRoll].audio);
+		animator.SetTrigger(negativeAnimations[index].trigger);
+		yield return new WaitForSeconds(negativeAnimations[index].delay);
+		audioSource.PlayOneShot(negativeAnimations[index].audio);
 	}
 }

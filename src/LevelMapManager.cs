@@ -53,10 +53,10 @@ public class LevelMapManager : MonoBehaviour {
 	
 	public virtual void SceneChangerDelayed(string sceneToOpen)
 	{
-		StartCoroutine(__SceneChangerDelayed__(sceneToOpen));
+		StartCoroutine(LoadSceneAfterDelay(sceneToOpen));
 	}
 	
-	public virtual IEnumerator __SceneChangerDelayed__(string sceneToOpen)
+	public virtual IEnumerator LoadSceneAfterDelay(string sceneToOpen)
 	{
 		// The 0.25 s wait gives button feedback time before the scene loads.
 		yield return new WaitForSeconds(0.25f);

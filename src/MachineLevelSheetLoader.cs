@@ -36,7 +36,7 @@ public class MachineLevelSheetLoader : MonoBehaviour
 
 	public static void LoadGoogleSheet()
 	{
-		Get().StartCoroutine(Get().__LoadGoogleSheet__());
+		Get().StartCoroutine(Get().DownloadGoogleSheet());
 	}
 
 	public static void SetDatabase(MachineLevelDatabase database)
@@ -44,7 +44,7 @@ public class MachineLevelSheetLoader : MonoBehaviour
 		Get().database = database;
 	}
 
-	private System.Collections.IEnumerator __LoadGoogleSheet__ () 
+	private System.Collections.IEnumerator DownloadGoogleSheet() 
 	{
 		WWW sheet = new WWW(sheetUrl);
 		yield return sheet;

@@ -14,10 +14,10 @@ public class MainMenuManager : MonoBehaviour {
 	
 	public virtual void SceneChangerDelayed (string sceneToOpen)
 	{
-		StartCoroutine(__SceneChangerDelayed__(sceneToOpen));
+		StartCoroutine(LoadSceneAfterDelay(sceneToOpen));
 	}
 	
-	public virtual IEnumerator __SceneChangerDelayed__(string sceneToOpen)
+	public virtual IEnumerator LoadSceneAfterDelay(string sceneToOpen)
 	{
 		yield return new WaitForSeconds(0.25f);
 		Application.LoadLevel(sceneToOpen);
