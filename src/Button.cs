@@ -34,16 +34,15 @@ public class Button : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		Button self = this;
-		self.setTouchPhase();
-		self.setTouchLocation();
+		setTouchPhase();
+		setTouchLocation();
 		
 		Ray ray = new Ray();
 		// Phase 1 is press start, 2 held, 3 release, 0 idle.
 		if(touchPhase == 1)
 		{
 			ray = Camera.main.ScreenPointToRay(touchLocation);
-			worldPosition = self.setWorldPosition(ray);
+			worldPosition = setWorldPosition(ray);
 			if(Physics.Raycast(ray, out hit))
 			{
 				if(hit.transform.gameObject.name == gameObject.name)
@@ -57,7 +56,7 @@ public class Button : MonoBehaviour {
 		else if(touchPhase == 2 && pressStartedHere)
 		{
 			ray = Camera.main.ScreenPointToRay(touchLocation);
-			worldPosition = self.setWorldPosition(ray);
+			worldPosition = setWorldPosition(ray);
 			if(Physics.Raycast(ray, out hit))
 			{
 				if(hit.transform.gameObject.name == gameObject.name)

@@ -9,7 +9,7 @@ public class CameraAspectFix : MonoBehaviour {
 	
 	public virtual void Awake()
 	{
-		float ratio = ((float)Screen.width)/((float)Screen.height);
+		float ratio = (float)Screen.width/Screen.height;
 		
 		Application.targetFrameRate=60;
 		

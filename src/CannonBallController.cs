@@ -216,7 +216,7 @@ public class CannonBallController : MonoBehaviour {
 
 		if (numberOfBallsDropped < 5 && !coolDownActive)
 		{		
-			CannonBall cannonBall = Instantiate(connonballPrefab, cannonballSpawnPoint.position, Quaternion.identity) as CannonBall;
+			CannonBall cannonBall = Instantiate(connonballPrefab, cannonballSpawnPoint.position, Quaternion.identity);
 			cannonBall.ballNumber = numberOfBallsDropped;
 
 			numberOfBallsDropped ++;
@@ -242,18 +242,18 @@ public class CannonBallController : MonoBehaviour {
 			// A boat is rare when the roll exceeds the threshold, so 0.99 gives about a 1% chance.
 			if(rareSpawnRoll > boatSpawning.rareSpawnPrecentage)
 			{
-				Boat rareBoat = Instantiate(boatSpawning.rareBoatPrefab, boatSpawning.boatSpawnPoint.position, Quaternion.Euler(0, 90, 0)) as Boat;	
+				Boat rareBoat = Instantiate(boatSpawning.rareBoatPrefab, boatSpawning.boatSpawnPoint.position, Quaternion.Euler(0, 90, 0));	
 				rareBoat.controller = this;
 				rareBoat.pointValue = boatSpawning.rareBoatValue;
 				rareBoat.waves = waves;
 			}		
 			else
 			{
-				Boat boat = Instantiate(boatSpawning.boatPrefab, boatSpawning.boatSpawnPoint.position, Quaternion.Euler(0, 90, 0)) as Boat;
+				Boat boat = Instantiate(boatSpawning.boatPrefab, boatSpawning.boatSpawnPoint.position, Quaternion.Euler(0, 90, 0));
 				boat.controller = this;
 				// The integer overload excludes the max, so +1 makes boatHighValue reachable: 1 to
 				// 10 with the defaults.
-				boat.pointValue = (int)Random.Range(boatSpawning.boatLowValue, boatSpawning.boatHighValue+1);
+				boat.pointValue = Random.Range(boatSpawning.boatLowValue, boatSpawning.boatHighValue+1);
 				boat.waves = waves;
 			}
 			

@@ -21,7 +21,7 @@ public class CompanionController : MonoBehaviour
 	{
 		playerInfo = PlayerInfo.Get();
 		// companionIndex must be a valid index into the database list, or the lookup throws.
-		CharacterBonus companionInstance = (CharacterBonus) Object.Instantiate(database.companions[playerInfo.companionIndex]);
+		CharacterBonus companionInstance = Object.Instantiate(database.companions[playerInfo.companionIndex]);
 		
 		companionInstance.transform.parent = transform;
 		companionInstance.transform.localPosition = positionOffset;

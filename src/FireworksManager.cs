@@ -51,7 +51,7 @@ public class FireworksManager : MonoBehaviour
 		while(currentTime < 2){
 			if(spawnedParticles.Count < numberOfParticles)
 			{
-				ParticleSystem newParticle = Instantiate(particle, new Vector3(Random.Range(-1.25f, 1.25f), Random.Range(-0.5f, 0.5f), -4), Quaternion.identity) as ParticleSystem;
+				ParticleSystem newParticle = Instantiate(particle, new Vector3(Random.Range(-1.25f, 1.25f), Random.Range(-0.5f, 0.5f), -4), Quaternion.identity);
 				newParticle.transform.parent = transform;
 				spawnedParticles.Add(newParticle);
 			}

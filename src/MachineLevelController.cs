@@ -34,7 +34,7 @@ public class MachineLevelController : MonoBehaviour
 	{
 		// Multiplying by 1.0f forces float division; 37 of 100 gives 0.37 rather than integer 0. A
 		// goal of zero yields infinity or NaN.
-		return (float)(level.currentProgress / (level.levelProgressGoal * 1.0f));
+		return level.currentProgress / (level.levelProgressGoal * 1.0f);
 	}
 
 	public virtual void LevelCompleted ()

@@ -22,7 +22,7 @@ public class MachineLevelDatabase : MonoBehaviour
 			instance = GameObject.FindObjectOfType(typeof(MachineLevelDatabase)) as MachineLevelDatabase;
 			if(!instance)
 			{
-				instance = GameObject.Instantiate(Resources.Load("MachineLevelDatabase", typeof(MachineLevelDatabase)) as MachineLevelDatabase) as MachineLevelDatabase;
+				instance = GameObject.Instantiate(Resources.Load("MachineLevelDatabase", typeof(MachineLevelDatabase)) as MachineLevelDatabase);
 				DontDestroyOnLoad(instance.gameObject);
 			}
 		}

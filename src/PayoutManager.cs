@@ -110,9 +110,7 @@ public class PayoutManager : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		int delta = chestNextCollectTime - TimeUtils.ConvertToUnixTimestamp(System.DateTime.UtcNow); 
-
-		int secondsThere = delta;
+		int secondsThere = chestNextCollectTime - TimeUtils.ConvertToUnixTimestamp(System.DateTime.UtcNow);
 		if(secondsThere > 0)
 		{
 			// Example: 3725 s shows as "1:02:05".

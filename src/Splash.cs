@@ -17,7 +17,7 @@ public class Splash : MonoBehaviour
 		CannonBall cannonBall = other.gameObject.GetComponent(typeof(CannonBall)) as CannonBall;
 		if(cannonBall)
 		{
-			GameObject newSplash = (GameObject)Instantiate(splash, other.transform.position, Quaternion.identity);
+			GameObject newSplash = Instantiate(splash, other.transform.position, Quaternion.identity);
             Vector3 splashPos = newSplash.transform.position;
             splashPos.y = newSplash.transform.position.y + offset; 
             newSplash.transform.position = splashPos;

@@ -15,7 +15,7 @@ public class SymbolPool : MonoBehaviour {
 		{
 			for(int y=0; y < numberOfClones; y++)
 			{
-				SymbolAnimator createdSymbol =  (SymbolAnimator)Instantiate(reelManager.symbols[x], transform.position, Quaternion.identity);
+				SymbolAnimator createdSymbol =  Instantiate(reelManager.symbols[x], transform.position, Quaternion.identity);
 				createdSymbol.transform.parent = transform;
 				// Example name: "Cherry_[2,0]" for symbol 2, clone 0.
 				createdSymbol.transform.name = string.Format("{0}_[{1},{2}]", reelManager.symbols[x].name, x, y);

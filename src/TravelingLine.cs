@@ -25,7 +25,7 @@ public class TravelingLine : MonoBehaviour {
 		float seperation = 1.0f/numberOfDots;
 		for(int i=0; i<numberOfDots; i++)
 		{
-			GameObject dot = (GameObject)Instantiate(waypointPrefab, spline.GetPointAtTime(seperation * i), Quaternion.Euler(Vector3.right * 90));
+			GameObject dot = Instantiate(waypointPrefab, spline.GetPointAtTime(seperation * i), Quaternion.Euler(Vector3.right * 90));
 			dot.transform.parent = transform;
 		}
 	}
@@ -37,12 +37,12 @@ public class TravelingLine : MonoBehaviour {
 		float delay = time/numberOfDots;
 		for(int i=0; i<numberOfDots; i++)
 		{
-			GameObject dot = (GameObject)Instantiate(waypointPrefab, spline.GetPointAtTime(seperation * i), Quaternion.Euler(Vector3.right * 90));
+			GameObject dot = Instantiate(waypointPrefab, spline.GetPointAtTime(seperation * i), Quaternion.Euler(Vector3.right * 90));
 			dot.transform.parent = transform;
 			yield return new WaitForSeconds(delay);
 		}
 		
-		GameObject xMark = (GameObject)Instantiate(xMarkPrefab, spline.GetPointAtTime(1.0f), Quaternion.Euler(Vector3.right * 90));
+		GameObject xMark = Instantiate(xMarkPrefab, spline.GetPointAtTime(1.0f), Quaternion.Euler(Vector3.right * 90));
 		xMark.transform.parent = transform;
 	}
 }

@@ -16,6 +16,6 @@ public class WaveAndDistanceShader : MonoBehaviour {
 		float d = vector.w;
 		vector.x += Time.deltaTime * 0.1f * d * Random.value;
 		vector.y -= Time.deltaTime * 0.1f * d * Random.value;
-		GetComponent<Renderer>().material.SetVector("_WaveAndDistance", new Vector4(vector.x, vector.y, vector.z, vector.w));
+		GetComponent<Renderer>().material.SetVector("_WaveAndDistance", vector);
 	}
 }

@@ -8,7 +8,7 @@ public class WinLineInfo
 	/// <summary>
 	/// Every constructor sets this again, so the initializer only matters for serialized instances.
 	/// </summary>
-	public LineType lineType = new LineType();
+	public LineType lineType = LineType.Basic;
 	
 	public int lineNumber;
 	public int matchCount;
