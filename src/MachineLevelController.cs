@@ -131,9 +131,4 @@ public class MachineLevelController : MonoBehaviour
 	{
 		level.WinWith(symbolCount);
 	}
-
-	public virtual void Main () 
-	{
-		
-	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class MachineLevelDatabase : MonoBehaviour

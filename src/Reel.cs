@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UnityScript.Lang;
 
 /// <summary>
 /// One reel that places pooled symbol objects around its rotation axis and shows a blurred strip
